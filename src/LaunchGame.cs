@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LaunchGame : MonoBehaviour {
+    public string SceneName;
+    public void LaunchLevel()
+    {
+        // The scene must be listed in the build settings under this name.
+        Application.LoadLevel(""+SceneName);
+    }
+}
