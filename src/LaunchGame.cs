@@ -5,6 +5,7 @@ public class LaunchGame : MonoBehaviour {
     public void LaunchLevel()
     {
         // The scene must be listed in the build settings under this name.
+        Time.timeScale = 1;
         Application.LoadLevel(""+SceneName);
     }
 }
