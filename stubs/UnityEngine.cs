@@ -63,7 +63,8 @@ namespace UnityEngine
             Wake();
         }
 
-        // One frame: Start, FixedUpdate and physics, Update, due invokes, animators, LateUpdate, then destroys and a pending scene load.
+        // One frame: Start, FixedUpdate and physics, Update, due invokes, animators, LateUpdate, then
+        // destroys and a pending scene load.
         public static void Step()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
@@ -132,7 +133,8 @@ namespace UnityEngine
             Objects.Remove(g);
         }
 
-        // Copies an object with its children and components; fields that pointed into the copied tree point at the copies.
+        // Copies an object with its children and components; fields that pointed into the copied tree
+        // point at the copies.
         internal static GameObject Copy(GameObject original, Vector3 position, Quaternion rotation)
         {
             var map = new Dictionary<object, object>();
@@ -625,8 +627,7 @@ namespace UnityEngine
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
-                    if (!ReferenceEquals(all[i].gameObject, all[j].gameObject) && (all[i].attachedRigidbody || all[j].attachedRigidbody)
-                        && Distance(all[i], all[j]) <= ContactOffset)
+                    if (!ReferenceEquals(all[i].gameObject, all[j].gameObject) && Distance(all[i], all[j]) <= ContactOffset)
                         now.Add((all[i], all[j]));
             foreach (var (a, b) in now.Where(p => !Touching.Contains(p)).ToArray())
                 Report(a, b, true);

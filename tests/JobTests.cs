@@ -269,10 +269,10 @@ public class JobTests
     {
         var s = new Session();
         s.Run("click Play", "wait 0.1");
-        GameObject box = null, bomb = null;
-        Assert.True(s.Until(() => (box = s.Boxes.FirstOrDefault(b => b.transform.position.y < -3.4f)) != null && (bomb = GameObject.Find("Bomb(Clone)")) != null, 60));
+        var (box, bomb) = s.BoxAndBomb();
         var before = box.transform.position;
         Assert.True(s.Until(() => !bomb, 5));
+        Assert.True(((Vector2)Camera.main.transform.position).magnitude > 0.05f);
         s.Run("wait 0.5");
         Assert.NotEmpty(s.All("Smoke(Clone)"));
         Assert.True((box.transform.position - before).magnitude > 0.1f);

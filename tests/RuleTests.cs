@@ -39,8 +39,7 @@ public class RuleTests
     {
         var s = new Session();
         s.Run("click Play", "wait 0.1");
-        GameObject box = null, bomb = null;
-        Assert.True(s.Until(() => (box = s.Boxes.FirstOrDefault(b => b.transform.position.y < -3.4f)) != null && (bomb = GameObject.Find("Bomb(Clone)")) != null, 60));
+        var (box, bomb) = s.BoxAndBomb();
         var held = box.GetComponent<SpringJoint2D>();
         held.enabled = true;
         held.connectedAnchor = new Vector2(0, -10);

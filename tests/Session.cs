@@ -37,6 +37,8 @@ public class Session
 
     public GameObject[] Boxes => Engine.Objects.Where(g => Engine.Live(g) && g.tag == "PhysicsObjects").ToArray();
 
+    public GameObject Landed => Boxes.FirstOrDefault(b => Mathf.Abs(b.transform.position.y + 3.5f) < 0.1f && b.transform.position.x < 5);
+
     /// <summary>
     /// Steps frames until done holds; false if it still doesn't after the given seconds.
     /// </summary>
@@ -73,10 +75,19 @@ public class Session
     public void DropBox()
     {
         int life = GameOverSetting.Life;
-        GameObject box = null;
-        Until(() => (box = Boxes.FirstOrDefault(b => Mathf.Abs(b.transform.position.y + 3.5f) < 0.1f && b.transform.position.x < 5)) != null);
-        Drag(box, new Vector3(8.5f, 0));
+        Until(() => Landed != null);
+        Drag(Landed, new Vector3(8.5f, 0));
         Until(() => GameOverSetting.Life != life || GameOverSetting.GameOver, 3);
+    }
+
+    /// <summary>
+    /// Waits for a box resting on the ground while a bomb is on its way.
+    /// </summary>
+    public (GameObject Box, GameObject Bomb) BoxAndBomb()
+    {
+        GameObject box = null, bomb = null;
+        Xunit.Assert.True(Until(() => (box = Landed) != null && (bomb = GameObject.Find("Bomb(Clone)")) != null, 60));
+        return (box, bomb);
     }
 
     public void PlayToGameOver()
