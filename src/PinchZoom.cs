@@ -17,8 +17,9 @@ public class PinchZoom : MonoBehaviour {
                 TPDir = V0 - V1;
             if (Input.GetTouch(1).phase == TouchPhase.Moved)
             {
-                // Zoom changes by the change in spread, measured in screen widths.
+                // Zoom changes by the change in spread since the last move, measured in screen widths.
                 GetComponent<Camera>().orthographicSize -= ((V0 - V1).magnitude - TPDir.magnitude) / Screen.width;
+                TPDir = V0 - V1;
                 GetComponent<Camera>().orthographicSize = Mathf.Clamp(GetComponent<Camera>().orthographicSize, 5, 10);
                 // Size 5 to 10 gives a target of 0.55 to 5.55, which keeps the view's bottom edge
                 // at -4.45.

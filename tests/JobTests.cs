@@ -176,14 +176,17 @@ public class JobTests
     public void PinchZoomsBetweenFiveAndTen()
     {
         var s = new Session();
-        s.Run("click Play", "wait 0.1", "touch 500 700 Began 780 700 Began", "wait 0.04", "touch 600 700 Moved 680 700 Moved", "wait 1");
+        s.Run("click Play", "wait 0.1", "touch 500 700 Began 780 700 Began", "wait 0.04", "touch 628 700 Moved 652 700 Moved", "wait 1");
+        Assert.Equal(5.2f, Camera.main.orthographicSize, 3);
+        Assert.Equal(0.75f, MoveCam.CamPos, 3);
+        s.Run("touch 300 700 Moved 980 700 Moved", "wait 0.1");
+        Assert.Equal(5, Camera.main.orthographicSize);
+        Assert.Equal(0.55f, MoveCam.CamPos, 3);
+        for (int i = 0; i < 6; i++) s.Run("touch 0 700 Began 1280 700 Began", "wait 0.04", "touch 640 700 Moved 640 700 Moved", "wait 0.04");
         Assert.Equal(10, Camera.main.orthographicSize);
         Assert.Equal(5.55f, MoveCam.CamPos, 3);
         s.Run("wait 2");
         Assert.True(Camera.main.transform.position.y > 4);
-        s.Run("touch 600 700 Began 680 700 Began", "wait 0.04", "touch 300 700 Moved 980 700 Moved", "wait 0.5");
-        Assert.Equal(5, Camera.main.orthographicSize);
-        Assert.Equal(0.55f, MoveCam.CamPos, 3);
     }
 
     [Fact]
