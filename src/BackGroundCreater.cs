@@ -20,7 +20,7 @@ public class BackGroundCreater : MonoBehaviour {
         End_Pos.x += 10.24f;
         while (Start_Pos.x-10.24f/2 < End_Pos.x)
         {
-            GameObject GO = (GameObject)Instantiate(BackGround, Start_Pos, Quaternion.identity);
+            GameObject GO = Instantiate(BackGround, Start_Pos, Quaternion.identity);
             GO.isStatic = true;
             Start_Pos.x += 10.24f;
         }

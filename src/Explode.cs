@@ -49,11 +49,10 @@ public class Explode : MonoBehaviour {
     {
         // Only objects tagged "PhysicsObjects" are pushed.
         if (Obj.tag != "PhysicsObjects")return;
-        Vector3 Pos0 = transform.position;
-        Vector3 Pos1 =  Obj.transform.position - Pos0; 
+        Vector3 Offset = Obj.transform.position - transform.position;
         // The impulse points away from the centre and grows toward it. Radius 2, distance 0.5 and
         // factor 10 give 15.
-        Obj.attachedRigidbody.AddForce((Vector2)Pos1.normalized * (CC2D.radius - Pos1.magnitude) * ExploadingFactor, ForceMode2D.Impulse);
+        Obj.attachedRigidbody.AddForce((Vector2)Offset.normalized * (CC2D.radius - Offset.magnitude) * ExploadingFactor, ForceMode2D.Impulse);
     }
     void LateUpdate()
     {

@@ -8,7 +8,7 @@ public class FBPost : MonoBehaviour {
 
         // The button stays enabled until the share reward is claimed; a missing key counts as
         // unclaimed.
-        GetComponent<UnityEngine.UI.Button>().interactable = PlayerPrefs.GetInt("FIRSTFBSHARE", 1) == 1 ? true : false;
+        GetComponent<UnityEngine.UI.Button>().interactable = PlayerPrefs.GetInt("FIRSTFBSHARE", 1) == 1;
 	}
 	
     public void ShareOnFB()
@@ -25,6 +25,6 @@ public class FBPost : MonoBehaviour {
             GemManager.AddGems(1000);
             PlayerPrefs.SetInt("FIRSTFBSHARE", 0);
         }
-        GetComponent<UnityEngine.UI.Button>().interactable = PlayerPrefs.GetInt("FIRSTFBSHARE", 1) == 1 ? true : false;
+        GetComponent<UnityEngine.UI.Button>().interactable = PlayerPrefs.GetInt("FIRSTFBSHARE", 1) == 1;
     }
 }

@@ -19,7 +19,7 @@ public class Instantiate : MonoBehaviour {
         // The field is replaced by the spawned copy, so the button is disabled to allow one spawn.
         // The copy goes under this object's grandparent.
         ObjectToInstantiate = MonoBehaviour.Instantiate<GameObject>(ObjectToInstantiate);
-        ObjectToInstantiate.transform.SetParent(transform.parent.transform.parent);
+        ObjectToInstantiate.transform.SetParent(transform.parent.parent);
         gameObject.GetComponent<Button>().interactable = false;
     }
 }

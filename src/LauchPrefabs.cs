@@ -29,7 +29,7 @@ public class LauchPrefabs : MonoBehaviour {
         Camera.main.transform.Translate((Vector2.left*LauncherLeft)+(Vector2.down*Mathf.Abs(LauncherLeft*0.25f)));
         // The int upper bound is exclusive, so any Materials element can be chosen; an empty array
         // fails.
-        Launched_GO = (GameObject)Instantiate(Materials[Random.Range(0,Length)], gameObject.transform.position, gameObject.transform.rotation);
+        Launched_GO = Instantiate(Materials[Random.Range(0,Length)], gameObject.transform.position, gameObject.transform.rotation);
         Launched_GO_RB = Launched_GO.GetComponent<Rigidbody2D>();
         // Fired along the launcher's local up axis.
         Launched_GO_RB.velocity = transform.rotation * (new Vector3(0, LauchSpeed, 0));

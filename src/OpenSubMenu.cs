@@ -26,6 +26,6 @@ public class OpenSubMenu : MonoBehaviour {
     public void ChangeFrame(int i)
     {
         // i is 1-based, so 1 opens SubMenu[0].
-        GO = (GameObject)Instantiate(SubMenu[--i], new Vector3(0, -Height_World / 2, 90), Quaternion.identity);
+        GO = Instantiate(SubMenu[--i], new Vector3(0, -Height_World / 2, 90), Quaternion.identity);
     }
 }
