@@ -10,16 +10,16 @@ public class PinchZoom : MonoBehaviour {
 	void Update () {
         if (Input.touchCount == 2)
         {
-            Vector2 V1 = Input.GetTouch(0).position;
-            Vector2 V0 = Input.GetTouch(1).position;
+            Vector2 Pos0 = Input.GetTouch(0).position;
+            Vector2 Pos1 = Input.GetTouch(1).position;
             // Records the finger spread when the second finger lands.
             if (Input.GetTouch(1).phase == TouchPhase.Began)
-                TPDir = V0 - V1;
+                TPDir = Pos1 - Pos0;
             if (Input.GetTouch(1).phase == TouchPhase.Moved)
             {
                 // Zoom changes by the change in spread since the last move, measured in screen widths.
-                GetComponent<Camera>().orthographicSize -= ((V0 - V1).magnitude - TPDir.magnitude) / Screen.width;
-                TPDir = V0 - V1;
+                GetComponent<Camera>().orthographicSize -= ((Pos1 - Pos0).magnitude - TPDir.magnitude) / Screen.width;
+                TPDir = Pos1 - Pos0;
                 GetComponent<Camera>().orthographicSize = Mathf.Clamp(GetComponent<Camera>().orthographicSize, 5, 10);
                 // Size 5 to 10 gives a target of 0.55 to 5.55, which keeps the view's bottom edge
                 // at -4.45.

@@ -5,7 +5,7 @@ public class RandomLauncher : MonoBehaviour {
 
     public GameObject[] LaunchObj;
     int Length;
-    Vector3 V3;
+    Vector3 LaunchPos;
     float Tim;
 
     public float FireForce = 20f;
@@ -15,7 +15,7 @@ public class RandomLauncher : MonoBehaviour {
         Length = LaunchObj.Length;
         Tim = 0f;
         // Cached once, so spawns stay here even if this object later moves.
-        V3 = transform.position;
+        LaunchPos = transform.position;
     }
 	
 	// Update is called once per frame
@@ -25,10 +25,10 @@ public class RandomLauncher : MonoBehaviour {
         {
             // Integer Random.Range excludes its max, so any array index can be picked and the tilt
             // runs -60 to 59 degrees.
-            GameObject Temp = Instantiate(LaunchObj[Random.Range(0, Length)], V3, Quaternion.Euler(0, 0, Random.Range(-60, 60)));
+            GameObject Launched = Instantiate(LaunchObj[Random.Range(0, Length)], LaunchPos, Quaternion.Euler(0, 0, Random.Range(-60, 60)));
 
-            Debug.Log(Temp.transform.up * 10);
-            Temp.GetComponent<Rigidbody2D>().AddForce(Temp.transform.up * FireForce, ForceMode2D.Impulse);
+            Debug.Log(Launched.transform.up * 10);
+            Launched.GetComponent<Rigidbody2D>().AddForce(Launched.transform.up * FireForce, ForceMode2D.Impulse);
             Tim = 0f;
         }
 	}
