@@ -272,11 +272,22 @@ public class JobTests
     {
         var s = new Session();
         s.Run("click Play", "wait 0.1");
+        // Without the launch kick, only a blast moves the camera.
+        GameObject.Find("Launcher").GetComponent<LauchPrefabs>().LauncherLeft = 0;
         var (box, bomb) = s.BoxAndBomb();
         var before = box.transform.position;
-        Assert.True(s.Until(() => !bomb, 5));
-        Assert.True(((Vector2)Camera.main.transform.position).magnitude > 0.05f);
-        s.Run("wait 0.5");
+        var cam = Camera.main.transform;
+        var camBefore = cam.position;
+        float shake = 0;
+        bool BombGone()
+        {
+            if (bomb && bomb.GetComponent<Explode>().ExplodingTimer >= 0) camBefore = cam.position;
+            else shake = Math.Max(shake, (cam.position - camBefore).magnitude);
+            return !bomb;
+        }
+        Assert.True(s.Until(BombGone, 5));
+        s.Until(() => !BombGone(), 0.5f);
+        Assert.True(shake > 0.05f);
         Assert.NotEmpty(s.All("Smoke(Clone)"));
         Assert.True((box.transform.position - before).magnitude > 0.1f);
     }

@@ -75,9 +75,13 @@ public class Session
     public void DropBox()
     {
         int life = GameOverSetting.Life;
-        Until(() => Landed != null);
-        Drag(Landed, new Vector3(8.5f, 0));
-        Until(() => GameOverSetting.Life != life || GameOverSetting.GameOver, 3);
+        // A touch can miss when the box or the camera moves meanwhile, so the drag is tried again.
+        for (int tries = 0; tries < 3 && GameOverSetting.Life == life && !GameOverSetting.GameOver; tries++)
+        {
+            Until(() => Landed != null);
+            Drag(Landed, new Vector3(8.5f, 0));
+            Until(() => GameOverSetting.Life != life || GameOverSetting.GameOver, 3);
+        }
     }
 
     /// <summary>
