@@ -52,7 +52,7 @@ public class Explode : MonoBehaviour {
         Vector3 Offset = Obj.transform.position - transform.position;
         // The impulse points away from the centre and grows toward it. Radius 2, distance 0.5 and
         // factor 10 give 15.
-        Obj.attachedRigidbody.AddForce((Vector2)Offset.normalized * (CC2D.radius - Offset.magnitude) * ExploadingFactor, ForceMode2D.Impulse);
+        Obj.attachedRigidbody.AddForce(Offset.normalized * (CC2D.radius - Offset.magnitude) * ExploadingFactor, ForceMode2D.Impulse);
     }
     void LateUpdate()
     {

@@ -6,6 +6,6 @@ public class LaunchGame : MonoBehaviour {
     {
         // The scene must be listed in the build settings under this name.
         Time.timeScale = 1;
-        Application.LoadLevel(""+SceneName);
+        Application.LoadLevel(SceneName);
     }
 }
