@@ -279,14 +279,14 @@ public class JobTests
         var cam = Camera.main.transform;
         var camBefore = cam.position;
         float shake = 0;
-        bool BombGone()
+        // The camera's largest move from where it was just before the bomb went off.
+        void Watch()
         {
             if (bomb && bomb.GetComponent<Explode>().ExplodingTimer >= 0) camBefore = cam.position;
             else shake = Math.Max(shake, (cam.position - camBefore).magnitude);
-            return !bomb;
         }
-        Assert.True(s.Until(BombGone, 5));
-        s.Until(() => !BombGone(), 0.5f);
+        Assert.True(s.Until(() => { Watch(); return !bomb; }, 5));
+        s.Until(() => { Watch(); return false; }, 0.5f);
         Assert.True(shake > 0.05f);
         Assert.NotEmpty(s.All("Smoke(Clone)"));
         Assert.True((box.transform.position - before).magnitude > 0.1f);

@@ -75,12 +75,13 @@ public class Session
     public void DropBox()
     {
         int life = GameOverSetting.Life;
+        bool Dropped() => GameOverSetting.Life != life || GameOverSetting.GameOver;
         // A touch can miss when the box or the camera moves meanwhile, so the drag is tried again.
-        for (int tries = 0; tries < 3 && GameOverSetting.Life == life && !GameOverSetting.GameOver; tries++)
+        for (int tries = 0; tries < 3 && !Dropped(); tries++)
         {
             Until(() => Landed != null);
             Drag(Landed, new Vector3(8.5f, 0));
-            Until(() => GameOverSetting.Life != life || GameOverSetting.GameOver, 3);
+            Until(Dropped, 3);
         }
     }
 
